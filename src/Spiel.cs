@@ -836,6 +836,8 @@ namespace BreakTis
 
 			FileStream FS=new FileStream(Application.StartupPath+"\\hkl.idx", FileMode.Open, FileAccess.Read);
 			StreamReader SR= new StreamReader(Application.StartupPath+"\\hkl.idx");
+			SR.Close();
+			FS.Close();
 		}
 
 		/// <summary>
