@@ -434,6 +434,8 @@ namespace BreakTis
 			
 			Score=0;
 			Level=1;
+			Zähler=0;
+			multiplikator=1;
 			daBomb = 0;
 			Shots = 5;
 			FXZähler = 0;
@@ -454,6 +456,8 @@ namespace BreakTis
 			Gmultiplikator = 1;
 			Score=0;
 			Level=1;
+			Zähler=0;
+			multiplikator=1;
 			daBomb = 0;
 			Shots = 5; 
 			lbl_Score.Text = "" + Score + ""; 
@@ -677,7 +681,7 @@ namespace BreakTis
 				pb_Schieber.Top -= 40;
 				pb_schuss.Top  -= 40;
 				Y1 =0;
-				y = rnd_Bild.Next(0, 8);
+				y1 = rnd_Bild.Next(0, 8);
 				TimerDeAk();
 			}
 			else if (Y1 >= pnl_Feld.Height) 
@@ -737,7 +741,7 @@ namespace BreakTis
 				pb_Schieber.Top -= 40;
 				pb_schuss.Top  -= 40;
 				Y2 =0;
-				y = rnd_Bild.Next(0, 8);
+				y2 = rnd_Bild.Next(0, 8);
 				TimerDeAk();
 			}
 			else if (Y2 >= pnl_Feld.Height) 
@@ -800,7 +804,7 @@ namespace BreakTis
 				pb_Schieber.Top -= 40;
 				pb_schuss.Top  -= 40;
 				Y3 =0;
-				y = rnd_Bild.Next(0, 8);
+				y3 = rnd_Bild.Next(0, 8);
 				TimerDeAk();
 			}
 			else if (Y3 >= pnl_Feld.Height) 

@@ -59,6 +59,17 @@ namespace BreakTis.Tests
 			return () => text;
 		}
 
+		/// <summary>
+		/// Draws the highest value every time: lane 3, piece 7.
+		/// </summary>
+		public class Fest : Random
+		{
+			public override int Next(int minValue, int maxValue)
+			{
+				return maxValue - 1;
+			}
+		}
+
 		public static void AlleSchliessen()
 		{
 			for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
