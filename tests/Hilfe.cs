@@ -60,7 +60,7 @@ namespace BreakTis.Tests
 		}
 
 		/// <summary>
-		/// Draws the highest value every time: lane 3, piece 7.
+		/// Draws the highest value every time: lane index 3 (the fourth lane), piece 7.
 		/// </summary>
 		public class Fest : Random
 		{
