@@ -44,7 +44,7 @@ namespace BreakTis
 
 #endregion
 		//Array der Scorestände.		
-		private double[] lvlScore=new double[13]{1000, 3000, 6000, 10000, 20000, 30000, 50000, 100000, 150000, 200000, 300000 , 5000000, 1000000};
+		private double[] lvlScore=new double[13]{1000, 3000, 6000, 10000, 20000, 30000, 50000, 100000, 150000, 200000, 300000 , 500000, 1000000};
 		//Array der Geschwindigkeiten.
 		private double[] geschwindigkeiten=new double[4]{2.1, 2, 1.8, 1.5};
 		//Randomisierer für die Bildreihenabfolge.
@@ -229,7 +229,7 @@ namespace BreakTis
 			// 
 			this.pb_schuss.BackColor = System.Drawing.Color.Transparent;
 			this.pb_schuss.BackgroundImage = global::BreakTis.Properties.Resources.Schuss2;
-			this.pb_schuss.Location = new System.Drawing.Point(34, 324);
+			this.pb_schuss.Location = new System.Drawing.Point(34, 333);
 			this.pb_schuss.Name = "pb_schuss";
 			this.pb_schuss.Size = new System.Drawing.Size(10, 30);
 			this.pb_schuss.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
@@ -871,7 +871,7 @@ namespace BreakTis
 			if(!tmr_Fall.Enabled && !tmr_Fall1.Enabled && !tmr_Fall2.Enabled && !tmr_Fall3.Enabled)
 			{
 				btn_Start.BackgroundImage=Resources.Pause;
-				if(btn_Start.BackgroundImage==Resources.Play)
+				if(Start==0)
 				{
 				t = rnd_Bild.Next(0,4);
 				}
