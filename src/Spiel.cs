@@ -874,9 +874,8 @@ namespace BreakTis
 				if(Start==0)
 				{
 				t = rnd_Bild.Next(0,4);
+				Start=1;
 				}
-				if(Start==0)
-				{Start=1;}
 				//weitere "random" Bildzuweisungen
 				if(y==0 && y1==0 && y2==0 && y3==0)
 				{
