@@ -425,7 +425,7 @@ namespace BreakTis
 			tb_Highscore.Visible =true;
 			while(!SR_Highscore.EndOfStream)
 			{
-				tb_Highscore.Text +=SR_Highscore.ReadLine().ToString();
+				tb_Highscore.Text +=SR_Highscore.ReadLine();
 				tb_Highscore.Text +=System.Environment.NewLine;
 			}
 
