@@ -380,7 +380,7 @@ namespace BreakTis
 			tmrList[t].Enabled =true;
 		}
 
-		public void gameover() //Implementation GameOver
+		public void gameover()
 		{
 			if(!btn_Bwechseln.Enabled)
 			{btn_Bwechseln.Enabled=true;}
@@ -448,7 +448,7 @@ namespace BreakTis
 			{btn_Bwechseln.Enabled=true;}
 		}
 
-		public void Win() //Implementation Win
+		public void Win()
   {
 			lbl_anzeige.Text=" Congratulations " ;
 			System.Windows.Forms.MessageBox.Show("Du hast Level " + Level+ " erreicht und deine Punktzahl ist : " + Score +""); 
@@ -472,7 +472,7 @@ namespace BreakTis
   /// multiplikator 1 the next piece gives Level 2, multiplikator 2, +200 points and Gmultiplikator
   /// 1.15.
   /// </summary>
-  public void level() //Implementation Level
+  public void level()
   {
 			if(Score<lvlScore[Zähler])
 			{Score += (100*multiplikator);}
